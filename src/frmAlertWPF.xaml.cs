@@ -1,0 +1,30 @@
+/*
+ * Shows a WPF message window; frmAlert sets its text, and clicking OK ends the whole process.
+ */
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BRANDdirektLT
+{
+	/// <summary>
+	/// Interaction logic for frmAlertWPF.xaml
+	/// </summary>
+	public partial class frmAlertWPF : Window
+	{
+		public frmAlertWPF()
+		{
+			this.InitializeComponent();
+		}
+
+		public void frmAlert(string prompt)
+		{
+			this.RunMessage.Text = prompt;
+		}
+
+		private void btnYes_Click(object sender, RoutedEventArgs e)
+		{
+			Environment.Exit(0);
+		}
+	}
+}
