@@ -32,9 +32,7 @@ namespace BRANDdirektLT
 					var lInfo = new FileInfo(Application.StartupPath + "\\IxdeRoBRAND.in");
 					if (!lInfo.Exists)
 					{
-						var obj1 = new BRANDdirektLT.frmAlertWPF();
-						obj1.WindowState = System.Windows.WindowState.Normal;
-						obj1.ShowDialog();
+						ShowAlert();
 						Environment.Exit(0);
 					}
 					using (System.IO.StreamReader oStreamReadersession = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
@@ -114,6 +112,17 @@ namespace BRANDdirektLT
 			{
 				MessageBox.Show(ex.Message + " " + ex.StackTrace);
 			}
+		}
+
+		/// <summary>
+		/// Kept out of Main, so that Main still compiles where WPF cannot be loaded.
+		/// </summary>
+		private static void ShowAlert()
+		{
+			var obj1 = new BRANDdirektLT.frmAlertWPF();
+			obj1.frmAlert("IxdeRoBRAND.in was not found in " + Application.StartupPath + ".");
+			obj1.WindowState = System.Windows.WindowState.Normal;
+			obj1.ShowDialog();
 		}
 
 		/// <summary>
