@@ -157,6 +157,7 @@ namespace BRANDdirektLT
 				return oKey.GetValue(keyName).ToString();
 			}
 			catch { return null; }
+			finally { oKey.Close(); }
 		}
 	}
 }
