@@ -2,7 +2,6 @@
  * Starts the CAD program for a launch with a command-line argument and waits until it exits, so
  * the caller gets control back only when the CAD session is over.
  */
-using System;
 using System.Diagnostics;
 
 namespace QuaroLio_Startup

@@ -2,7 +2,6 @@
  * The add-on's install for the CAD program named in IxdeRoBRAND.in: writes the CAD folder, the
  * CAD version and the add-on's folder under the add-on's per-user registry key, and logs each step.
  */
-using System;
 using Microsoft.Win32;
 
 namespace BRANDdirektLT
