@@ -9,7 +9,7 @@ namespace BRANDdirektLT
 	/// <summary>
 	/// Marked serializable so the runtime can serialize whole instances.
 	/// </summary>
-	[global::System.Serializable]
+	[Serializable]
 	public class IxdeRoRegistry
 	{
 		public string Address

@@ -31,7 +31,7 @@ namespace BRANDdirektLT
 				{
 					using (StreamWriter writer = new StreamWriter(stream, Encoding.UTF8))
 					{
-						writer.WriteLine(Environment.NewLine + System.DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss") + " " + msg);
+						writer.WriteLine(Environment.NewLine + DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss") + " " + msg);
 					}
 				}
 			}
@@ -44,7 +44,7 @@ namespace BRANDdirektLT
 				{
 					using (StreamWriter writer = new StreamWriter(stream, Encoding.UTF8))
 					{
-						writer.WriteLine(Environment.NewLine + System.DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss") + " " + msg);
+						writer.WriteLine(Environment.NewLine + DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss") + " " + msg);
 					}
 				}
 			}

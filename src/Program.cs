@@ -6,7 +6,6 @@
  */
 using System;
 using System.IO;
-using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -15,7 +14,7 @@ namespace BRANDdirektLT
 {	
 	internal static class Program
 	{
-		[global::System.STAThread]
+		[STAThread]
 		private static void Main()
 		{
 			try
@@ -35,7 +34,7 @@ namespace BRANDdirektLT
 						ShowAlert();
 						Environment.Exit(0);
 					}
-					using (System.IO.StreamReader oStreamReadersession = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
+					using (StreamReader oStreamReadersession = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
 					{
 						string ReadLineSession;
 						// Each line overwrites the fields, so only the last line counts. For
@@ -51,7 +50,7 @@ namespace BRANDdirektLT
 								currProdver = ReadLineSession.Trim().Split('$')[2];
 								currShortVer = ReadLineSession.Trim().Split('$')[1];
 							}
-							catch (System.Exception ex)
+							catch (Exception ex)
 							{
 								MessageBox.Show(ex.Message + " " + ex.StackTrace);
 								Environment.Exit(0);
@@ -108,7 +107,7 @@ namespace BRANDdirektLT
 				}
 
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message + " " + ex.StackTrace);
 			}
@@ -119,7 +118,7 @@ namespace BRANDdirektLT
 		/// </summary>
 		private static void ShowAlert()
 		{
-			var obj1 = new BRANDdirektLT.frmAlertWPF();
+			var obj1 = new frmAlertWPF();
 			obj1.frmAlert("IxdeRoBRAND.in was not found in " + Application.StartupPath + ".");
 			obj1.WindowState = System.Windows.WindowState.Normal;
 			obj1.ShowDialog();
