@@ -19,93 +19,88 @@ namespace BRANDdirektLT
 		{
 			try
 			{
+				Application.EnableVisualStyles();
+				Application.SetCompatibleTextRenderingDefault(false);
+				ProcessStartInfo PInfo = new ProcessStartInfo();
+				string currProd = string.Empty;
+				string currProdver = string.Empty;
+				string currShortVer = string.Empty;
+				// If this file is missing, the alert window is shown and the process exits
+				// before anything else runs.
+				var lInfo = new FileInfo(Application.StartupPath + "\\IxdeRoBRAND.in");
+				if (!lInfo.Exists)
 				{
-					Application.EnableVisualStyles();
-					Application.SetCompatibleTextRenderingDefault(false);
-					ProcessStartInfo PInfo = new ProcessStartInfo();
-					string currProd = string.Empty;
-					string currProdver = string.Empty;
-					string currShortVer = string.Empty;
-					// If this file is missing, the alert window is shown and the process exits
-					// before anything else runs.
-					var lInfo = new FileInfo(Application.StartupPath + "\\IxdeRoBRAND.in");
-					if (!lInfo.Exists)
+					ShowAlert();
+					Environment.Exit(0);
+				}
+				using (StreamReader oStreamReadersession = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
+				{
+					string ReadLineSession;
+					// Each line overwrites the fields, so only the last line counts. For
+					// example, "D:\LT$20$2010" gives D:\LT\acadlt.exe, currShortVer 20 and
+					// currProdver 2010. A line with fewer than three fields throws, and the
+					// error is shown before exit.
+					while ((ReadLineSession = oStreamReadersession.ReadLine()) != null)
 					{
-						ShowAlert();
-						Environment.Exit(0);
-					}
-					using (StreamReader oStreamReadersession = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
-					{
-						string ReadLineSession;
-						// Each line overwrites the fields, so only the last line counts. For
-						// example, "D:\LT$20$2010" gives D:\LT\acadlt.exe, currShortVer 20 and
-						// currProdver 2010. A line with fewer than three fields throws, and the
-						// error is shown before exit.
-						while ((ReadLineSession = oStreamReadersession.ReadLine()) != null)
+						try
 						{
-							try
-							{
-								PInfo.FileName = ReadLineSession.Trim().Split('$')[0] + "\\acadlt.exe";
-								currProd = ReadLineSession.Trim().Split('$')[0];
-								currProdver = ReadLineSession.Trim().Split('$')[2];
-								currShortVer = ReadLineSession.Trim().Split('$')[1];
-							}
-							catch (Exception ex)
-							{
-								MessageBox.Show(ex.Message + " " + ex.StackTrace);
-								Environment.Exit(0);
-							}
+							PInfo.FileName = ReadLineSession.Trim().Split('$')[0] + "\\acadlt.exe";
+							currProd = ReadLineSession.Trim().Split('$')[0];
+							currProdver = ReadLineSession.Trim().Split('$')[2];
+							currShortVer = ReadLineSession.Trim().Split('$')[1];
+						}
+						catch (Exception ex)
+						{
+							MessageBox.Show(ex.Message + " " + ex.StackTrace);
+							Environment.Exit(0);
 						}
 					}
-					TextWriter tw = new StreamWriter(Application.StartupPath + "\\QuaroLioValidate");
-					tw.Close();
-
-					// This is set before Regfun runs, so LogBL writes to InstallLog.txt in the
-					// startup folder.
-					Vars.pslpath = Application.StartupPath;
-
-					var objRegfun = new Regfun();
-					Vars.IsRepairMode = InstallMode.Install;
-					objRegfun.doInstall(currProd, currProdver);
-					string str = ReadValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", "MenuLoaded");
-					// A missing key, or any value other than "true", counts as a first run.
-					if ((str == null || str != "true"))
-					{
-						if (Vars.Is64BitOperatingSystem)
-							PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startup.scr\"";
-						else
-							PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startup.scr\"";
-						WriteValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", "MenuLoaded", "true");
-					}
-					else
-					{
-						TextWriter tw2 = new StreamWriter(Application.StartupPath + "\\startupnomnuload.scr");
-						tw2.WriteLine("ai_startapp");
-						tw2.WriteLine("brandui.exe");
-						tw2.WriteLine("menubar 1");
-						tw2.WriteLine("-insert HDBrandLine 0,0 1 1 0");
-						tw2.Close();
-						PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startupnomnuload.scr\"";
-											
-						if (Vars.Is64BitOperatingSystem)
-							PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startupnomnuload.scr\"";
-						else
-							PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startupnomnuload.scr\"";
-					}
-					string[] args = Environment.GetCommandLineArgs();
-					// Any command-line argument hands the launch to Module1.CallMain instead of
-					// Process.Start.
-					if (args.Length > 1)
-					{
-						QuaroLio_Startup.Module1.CallMain(PInfo.FileName, PInfo.Arguments);
-					}
-					else
-					{
-						Process.Start(PInfo); // show AutoCAD in normal mode
-					}
-					Application.Exit();
 				}
+				TextWriter tw = new StreamWriter(Application.StartupPath + "\\QuaroLioValidate");
+				tw.Close();
 
+				// This is set before Regfun runs, so LogBL writes to InstallLog.txt in the
+				// startup folder.
+				Vars.pslpath = Application.StartupPath;
+
+				var objRegfun = new Regfun();
+				Vars.IsRepairMode = InstallMode.Install;
+				objRegfun.doInstall(currProd, currProdver);
+				string str = ReadValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", "MenuLoaded");
+				// A missing key, or any value other than "true", counts as a first run.
+				if ((str == null || str != "true"))
+				{
+					if (Vars.Is64BitOperatingSystem)
+						PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startup.scr\"";
+					else
+						PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startup.scr\"";
+					WriteValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", "MenuLoaded", "true");
+				}
+				else
+				{
+					TextWriter tw2 = new StreamWriter(Application.StartupPath + "\\startupnomnuload.scr");
+					tw2.WriteLine("ai_startapp");
+					tw2.WriteLine("brandui.exe");
+					tw2.WriteLine("menubar 1");
+					tw2.WriteLine("-insert HDBrandLine 0,0 1 1 0");
+					tw2.Close();
+					if (Vars.Is64BitOperatingSystem)
+						PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startupnomnuload.scr\"";
+					else
+						PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startupnomnuload.scr\"";
+				}
+				string[] args = Environment.GetCommandLineArgs();
+				// Any command-line argument hands the launch to Module1.CallMain instead of
+				// Process.Start.
+				if (args.Length > 1)
+				{
+					QuaroLio_Startup.Module1.CallMain(PInfo.FileName, PInfo.Arguments);
+				}
+				else
+				{
+					Process.Start(PInfo); // show AutoCAD in normal mode
+				}
+				Application.Exit();
 			}
 			catch (Exception ex)
 			{
