@@ -27,27 +27,27 @@ namespace BRANDdirektLT
 				string currShortVer = string.Empty;
 				// If this file is missing, the alert window is shown and the process exits
 				// before anything else runs.
-				var lInfo = new FileInfo(Application.StartupPath + "\\IxdeRoBRAND.in");
-				if (!lInfo.Exists)
+				var configFile = new FileInfo(Application.StartupPath + "\\IxdeRoBRAND.in");
+				if (!configFile.Exists)
 				{
 					ShowAlert();
 					Environment.Exit(0);
 				}
-				using (StreamReader oStreamReadersession = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
+				using (StreamReader reader = new StreamReader(Application.StartupPath + "\\IxdeRoBRAND.in"))
 				{
-					string ReadLineSession;
+					string line;
 					// Each line overwrites the fields, so only the last line counts. For
 					// example, "D:\LT$20$2010" gives D:\LT\acadlt.exe, currShortVer 20 and
 					// currProdver 2010. A line with fewer than three fields throws, and the
 					// error is shown before exit.
-					while ((ReadLineSession = oStreamReadersession.ReadLine()) != null)
+					while ((line = reader.ReadLine()) != null)
 					{
 						try
 						{
-							PInfo.FileName = ReadLineSession.Trim().Split('$')[0] + "\\acadlt.exe";
-							currProd = ReadLineSession.Trim().Split('$')[0];
-							currProdver = ReadLineSession.Trim().Split('$')[2];
-							currShortVer = ReadLineSession.Trim().Split('$')[1];
+							PInfo.FileName = line.Trim().Split('$')[0] + "\\acadlt.exe";
+							currProd = line.Trim().Split('$')[0];
+							currProdver = line.Trim().Split('$')[2];
+							currShortVer = line.Trim().Split('$')[1];
 						}
 						catch (Exception ex)
 						{
@@ -66,9 +66,9 @@ namespace BRANDdirektLT
 				var objRegfun = new Regfun();
 				Vars.IsRepairMode = InstallMode.Install;
 				objRegfun.doInstall(currProd, currProdver);
-				string str = ReadValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", "MenuLoaded");
+				string menuLoaded = ReadValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", "MenuLoaded");
 				// A missing key, or any value other than "true", counts as a first run.
-				if ((str == null || str != "true"))
+				if (menuLoaded == null || menuLoaded != "true")
 				{
 					if (Vars.Is64BitOperatingSystem)
 						PInfo.Arguments = " /b \"" + Application.StartupPath + "\\startup.scr\"";
@@ -113,10 +113,10 @@ namespace BRANDdirektLT
 		/// </summary>
 		private static void ShowAlert()
 		{
-			var obj1 = new frmAlertWPF();
-			obj1.frmAlert("IxdeRoBRAND.in was not found in " + Application.StartupPath + ".");
-			obj1.WindowState = System.Windows.WindowState.Normal;
-			obj1.ShowDialog();
+			var alert = new frmAlertWPF();
+			alert.SetPrompt("IxdeRoBRAND.in was not found in " + Application.StartupPath + ".");
+			alert.WindowState = System.Windows.WindowState.Normal;
+			alert.ShowDialog();
 		}
 
 		/// <summary>

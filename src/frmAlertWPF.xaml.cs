@@ -1,5 +1,5 @@
 /*
- * Shows a WPF message window; frmAlert sets its text, and clicking OK ends the whole process.
+ * Shows a WPF message window; SetPrompt sets its text, and clicking OK ends the whole process.
  */
 using System;
 using System.Windows;
@@ -16,7 +16,7 @@ namespace BRANDdirektLT
 			this.InitializeComponent();
 		}
 
-		public void frmAlert(string prompt)
+		public void SetPrompt(string prompt)
 		{
 			this.RunMessage.Text = prompt;
 		}
