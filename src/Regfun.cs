@@ -8,8 +8,6 @@ namespace BRANDdirektLT
 {
 	public class Regfun
 	{
-		private const string SettingsKey = "Software\\QuaroLio\\Settings\\3.22.13";
-
 		public void doInstall(string cadPath, string cadVersion)
 		{
 			LogBL.WriteLog("Install started (" + Vars.IsRepairMode + "): CAD folder " + cadPath + ", CAD version " + cadVersion);
@@ -21,7 +19,7 @@ namespace BRANDdirektLT
 
 		private void WriteSetting(string name, string value)
 		{
-			Program.WriteValue(Registry.CurrentUser, SettingsKey, name, value);
+			Program.WriteValue(Registry.CurrentUser, "Software\\QuaroLio\\Settings\\3.22.13", name, value);
 			LogBL.WriteLog("Wrote " + name + " = " + value);
 		}
 	}
